@@ -4,7 +4,8 @@
  * allocates a new console if attaching fails; Dispose and the finalizer release it. Run checks the
  * arguments and prints usage when fewer than four are given. For the /EX mode it calls
  * PathToVDisk, which checks the source file or folder and the target image, picks a FAT handler by
- * the image extension, compares sizes and writes the data. Run always ends the process through
+ * the image extension, compares sizes and writes the data. /DV and /VD copy between a floppy drive
+ * and a .DSK image through FDtoVDisk and VDiskToFD. Run always ends the process through
  * Environment.Exit with a status code.
  */
 using System;
@@ -80,11 +81,6 @@ namespace MSXDiskMgr
 						Environment.Exit(END_ERROR_OCCURED);
 						return;
 					}
-					if (!AllocConsole())
-					{
-						MessageBox.Show("Failed to open console.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Error);
-						Environment.Exit(END_ERROR_OCCURED);
-					}
 				}
 			}
 		}
@@ -119,6 +115,7 @@ namespace MSXDiskMgr
                 Console.WriteLine("  [option1]");
                 Console.WriteLine("   /C  Run Console Mode(This mode)");
                 Console.WriteLine("  [option2]");
+                Console.WriteLine("   {0} Real FD to VFD", OPT_FD2VD);
                 Console.WriteLine("   {0} VFD to Real FD", OPT_VD2FD);
                 Console.WriteLine("   {0} Write to VFD", OPT_VFDEX);
                 Console.WriteLine("   (option3) overwrite option /o .. overwrite file", OPT_VFDEX);
@@ -145,7 +142,25 @@ namespace MSXDiskMgr
 
 				if (Mode.Equals(OPT_FD2VD))
 				{
-					status = END_NORMAL;
+					if (FDtoVDisk(File1, File2, Overwrite))
+					{
+						status = END_NORMAL;
+					}
+					else
+					{
+						status = END_ERROR_OCCURED;
+					}
+				}
+				else if (Mode.Equals(OPT_VD2FD))
+				{
+					if (VDiskToFD(File2, File1))
+					{
+						status = END_NORMAL;
+					}
+					else
+					{
+						status = END_ERROR_OCCURED;
+					}
 				}
 				else if (Mode.Equals(OPT_VFDEX))
 				{
@@ -225,6 +240,48 @@ namespace MSXDiskMgr
 				Console.WriteLine("{0} is Invalid Virtual Disk format .", VDiskFile);
 				return false;
 			}
+			return true;
+		}
+
+		/// <summary>
+		/// Requires Drive to exist and VDiskFile to be an existing .DSK image, then writes the
+		/// image to the drive without formatting it first.
+		/// </summary>
+		private bool VDiskToFD(string VDiskFile, string Drive)
+		{
+			var dskfile = new VirtualDisk();
+
+			//------------------
+			//	FD存在チェック
+			//------------------
+			// ドライブ (A:) か、生セクタを持つデバイス/イメージファイル
+			if (!Directory.Exists(Drive) && !File.Exists(Drive))
+			{
+				Console.WriteLine("Drive {0} not found.", Drive);
+				return false;
+			}
+
+			//---------------------------
+			//	VDISKファイル存在チェック
+			//---------------------------
+			if (!Path.GetExtension(VDiskFile).ToUpper().Equals(".DSK"))
+			{
+				Console.WriteLine("{0} is Invalid Virtual Disk format .", VDiskFile);
+				return false;
+			}
+			if (!File.Exists(VDiskFile))
+			{
+				Console.WriteLine("{0} not found.", VDiskFile);
+				return false;
+			}
+
+			// VIRTUAL DISK ファイルから FD への書き込み
+			if (!dskfile.VDiskToRDisk(VDiskFile, Drive, null, false))
+			{
+				Console.WriteLine("Write failed ...");
+				return false;
+			}
+			Console.WriteLine("{0} written to {1}.", VDiskFile, Drive);
 			return true;
 		}
 

@@ -295,9 +295,8 @@ namespace MSXDiskMgr
         {
           emptyDskPath = appPath + System.Configuration.ConfigurationManager.AppSettings["DOS2dskFileName"];
         }
-        // The template supplies every sector the .sav file omits. File.Copy without overwrite
-        // throws when DestinationFile already exists, so the conversion ends in the error box.
-        System.IO.File.Copy(emptyDskPath, DestinationFile);
+        // The template supplies every sector the .sav file omits.
+        System.IO.File.Copy(emptyDskPath, DestinationFile, true);
 
         using (System.IO.FileStream fpS = new System.IO.FileStream(SourceFile, System.IO.FileMode.Open, System.IO.FileAccess.Read))
         {

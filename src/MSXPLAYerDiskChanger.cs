@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Management;
 using System.Text.RegularExpressions;
 
-using CyveTo.DiskAccessLib;
+using LanvoraLib.DiskAccessLib;
 
 namespace MSXDiskMgr
 {

@@ -234,9 +234,9 @@ namespace MSXDiskMgr
             cboDriveF.Items.Clear();
             foreach (DriveInfo di in drives)
             {
-                strDrv = di.Name.Substring(0, 2);
                 if (di.DriveType.Equals(DriveType.Removable))
                 {
+                    strDrv = di.Name.Substring(0, 2);
                     cboDriveF.Items.Add(strDrv);
                 }
             }
@@ -250,9 +250,9 @@ namespace MSXDiskMgr
             cboDriveV.Items.Clear();
             foreach (DriveInfo di in drives)
             {
-                strDrv = di.Name.Substring(0, 2);
                 if (di.DriveType.Equals(DriveType.Removable))
                 {
+                    strDrv = di.Name.Substring(0, 2);
                     cboDriveV.Items.Add(strDrv);
                 }
             }
@@ -440,6 +440,7 @@ namespace MSXDiskMgr
         private void InitlvwVDFile()
         {
             lvwVDFile.FullRowSelect = true;
+            lvwVDFile.LabelEdit = true;
             lvwVDFile.View = View.Details;
 
             ColumnHeader columnHeader1 = new ColumnHeader();
@@ -778,9 +779,7 @@ namespace MSXDiskMgr
         {
             if (Clipboard.ContainsFileDropList())
             {
-                StringCollection strCol = Clipboard.GetFileDropList();
-                
-                PasteToVDisk(strCol.Cast<String>().ToArray());
+                PasteToVDisk((string[])Clipboard.GetData(DataFormats.FileDrop));
             }
         }
 
