@@ -106,11 +106,11 @@ namespace MSXDiskMgr
             int abs = 0;
             byte[] Tag = new byte[SECTBL_LEN];
 
-            if (MSXPLAYer3.IsSectorEmpty(buf, ptr)) {
-                return;
-            }
             if (secNo < 0 || secNo >= SECTORS) {
                 throw new VFATOperationException("WriteSector : Bad sector number");
+            }
+            if (MSXPLAYer3.IsSectorEmpty(buf, ptr) && SectorTable[secNo] == SEC_INI_VAL) {
+                return;
             }
             if (SectorTable[secNo] == SEC_INI_VAL) {
 
