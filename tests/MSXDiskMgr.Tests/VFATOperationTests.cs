@@ -101,23 +101,17 @@ namespace MSXDiskMgr.Tests
             }
         }
 
+        // a blank .sav made from the template by the program's own converter
+        private string Sav()
+        {
+            Assert.True(new MSXPLAYer3().ConvDSK2SAV(Image("DOS2"), P("DISK.SAV")));
+            return P("DISK.SAV");
+        }
+
         [Fact]
         public void SavImageTakesFilesAndFolders()
         {
-            // .sav = 4-byte sector number + sector, for each sector of the template that is not empty
-            byte[] dsk = File.ReadAllBytes(Image("DOS2"));
-            string sav = P("DISK.SAV");
-            using (var w = new FileStream(sav, FileMode.Create))
-            {
-                for (int s = 0; s < 1440; s++)
-                {
-                    if (dsk.Skip(s * 512).Take(512).Any(b => b != 0))
-                    {
-                        w.Write(BitConverter.GetBytes(s), 0, 4);
-                        w.Write(dsk, s * 512, 512);
-                    }
-                }
-            }
+            string sav = Sav();
             string src = Source("GAME.BIN", 20000);
             using (var v = new SAVFATOperation(sav))
             {
@@ -132,6 +126,22 @@ namespace MSXDiskMgr.Tests
                 Assert.Equal(File.ReadAllBytes(src), File.ReadAllBytes(P("OUT", "GAME.BIN")));
                 v.GetSelectedDirectory(Entry(v, "SAVES").FirstClusterNo);
                 Assert.Equal(new[] { ".", ".." }, v.CurDir.Where(d => d.UsingFlag).Select(d => d.Name));
+            }
+        }
+
+        [Fact]
+        public void SavFreesTheSpaceOfDeletedFiles()
+        {
+            // 400 KB reaches the FAT's second sector; deleting empties it again, and the emptied sector must be stored.
+            string sav = Sav();
+            using (var v = new SAVFATOperation(sav))
+            {
+                Assert.True(v.WriteFileToVDisk(Source("BIG.BIN", 400 * 1024)));
+                Assert.True(v.DeleteVDiskDirFile(Entry(v, "BIG.BIN")));
+            }
+            using (var v = new SAVFATOperation(sav))
+            {
+                Assert.Equal(BlankFree, v.DiskFreeSpace);
             }
         }
 

@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace MSXDiskMgr.Tests
+{
+    // Tools > MSXPLAYer: MSXPLAYer3's conversions and the disk changer's insert, with any message box closed by a timer
+    // so that a fault ends the test instead of blocking it.
+    public class MSXPLAYerTests : IDisposable
+    {
+        private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "msxplayer" + Guid.NewGuid().ToString("N"));
+        private readonly Timer closer = Closer();
+
+        public MSXPLAYerTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        private static Timer Closer()
+        {
+            var t = new Timer { Interval = 3000, Enabled = true };
+            t.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList().ForEach(f => f.Close());
+            return t;
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        private string P(string name)
+        {
+            return Path.Combine(dir, name);
+        }
+
+        [Fact]
+        public void DskToSavAndBackKeepsTheFilesOverAnExistingDestination()
+        {
+            string dsk = P("GAME.DSK"), sav = P("GAME.SAV"), back = P("BACK.DSK");
+            File.Copy(Path.Combine(Bin, "DOS2Blank.dsk"), dsk);
+            Directory.CreateDirectory(P("SUB"));
+            File.WriteAllBytes(P(Path.Combine("SUB", "IN.BAS")), new byte[3000]);
+            File.WriteAllBytes(P("BIG.BIN"), Enumerable.Range(0, 30000).Select(i => (byte)(i * 7)).ToArray());
+            using (var v = new DSKFATOperation(dsk))
+            {
+                Assert.True(v.WriteFileToVDisk(P("BIG.BIN")) && v.WriteFileToVDisk(P("SUB")));
+            }
+            File.WriteAllText(back, "an older file the save dialog agreed to replace");
+
+            var msxp = new MSXPLAYer3();
+            Assert.True(msxp.ConvDSK2SAV(dsk, sav));
+            using (var v = new SAVFATOperation(sav))
+            {
+                Assert.Equal(new[] { "BIG.BIN", "SUB" }, v.RootDir.Where(d => d.UsingFlag).Select(d => d.Name));
+            }
+
+            // ConvSAV2DSK names the template by Application.StartupPath (the test host's folder here) plus AppSettings:
+            // run it in a domain whose config names the template beside the tests, relative to that folder.
+            string rel = new Uri(Application.StartupPath + "/").MakeRelativeUri(new Uri(Path.Combine(Bin, "DOS2Blank.dsk"))).ToString();
+            File.WriteAllText(P("conv.config"), "<configuration><appSettings><add key='DOS2dskFileName' value='" + Uri.UnescapeDataString(rel) + "'/></appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("conv", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = P("conv.config") });
+            domain.SetData("args", new[] { sav, back });
+            domain.DoCallBack(SavToDsk);
+            Assert.True((bool)domain.GetData("done"));
+            AppDomain.Unload(domain);
+            Assert.Equal(File.ReadAllBytes(dsk), File.ReadAllBytes(back));
+        }
+
+        [Fact]
+        public void DiskChangerInsertsTheStockedImageIntoTheChosenSlot()
+        {
+            // What the MSXPLAYer stand-in leaves (stubs/MSXPLAYer), made here if missing and removed afterwards.
+            const string key = @"Software\ASCII\MSXマガジン永久保存版3(BASIC)";
+            string vdisk = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MSX Association", "MSXPLAYer");
+            bool ownKey = Registry.CurrentUser.OpenSubKey(@"Software\ASCII") == null, ownFolder = !Directory.Exists(Path.GetDirectoryName(vdisk));
+            string slot = Path.Combine(vdisk, "MMAG3BASIC(TR)_C.SAV");
+            Assert.False(File.Exists(slot));
+            // The stock list's folder is named by the program's product name.
+            string stock = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                typeof(MSXPLAYerDiskChanger).Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
+            bool ownStock = !Directory.Exists(stock);
+            var form = new MSXPLAYerDiskChanger();
+            try
+            {
+                if (ownKey)
+                {
+                    Registry.CurrentUser.CreateSubKey(key).SetValue("InstallDir", dir);
+                }
+                Directory.CreateDirectory(vdisk);
+                form.Show();
+                File.WriteAllBytes(Path.Combine(stock, "TEST.sav"), new byte[] { 1, 0, 0, 0, 42 });
+                Call(form, "MSXPLAYerDiskChanger_KeyDown", new KeyEventArgs(Keys.F5));
+                ListView list = T<ListView>(form, "lvStockList");
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == "TEST.sav").Selected = true;
+
+                T<ComboBox>(form, "cboPlayerMode").SelectedIndex = (int)EnumPlayerMode.MSXTR_M3BASIC;
+                Call(form, "cboPlayerMode_SelectionChangeCommitted", EventArgs.Empty);
+                Assert.Equal("-- Not Using --", T<Label>(form, "lblUsingDiskC").Text);
+                T<RadioButton>(form, "rdoDiskC").Checked = true;
+                Call(form, "btnInsertSAV_Click", EventArgs.Empty);
+
+                Assert.Equal(new byte[] { 1, 0, 0, 0, 42 }, File.ReadAllBytes(slot));
+                Assert.Equal(new[] { "-- Not Using --", "-- Not Using --", "-- Using --", "-- Not Using --" },
+                    "ABCD".Select(c => T<Label>(form, "lblUsingDisk" + c).Text));
+            }
+            finally
+            {
+                form.Dispose();
+                File.Delete(slot);
+                File.Delete(Path.Combine(stock, "TEST.sav"));
+                if (ownStock) Directory.Delete(stock);
+                if (ownFolder) Directory.Delete(Path.GetDirectoryName(vdisk), true);
+                if (ownKey) Registry.CurrentUser.DeleteSubKeyTree(@"Software\ASCII");
+            }
+        }
+
+        private static void SavToDsk()
+        {
+            string[] args = (string[])AppDomain.CurrentDomain.GetData("args");
+            using (Closer())
+            {
+                AppDomain.CurrentDomain.SetData("done", new MSXPLAYer3().ConvSAV2DSK(args[0], args[1], LanvoraLib.DiskAccessLib.DiskUtils.FormatType.MSX_DOS2));
+            }
+        }
+
+        private static TControl T<TControl>(Form form, string name)
+        {
+            return (TControl)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Call(Form form, string handler, EventArgs e)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e });
+        }
+    }
+}

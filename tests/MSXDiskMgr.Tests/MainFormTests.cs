@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The WinForms tests share one display, the user settings and the registry: run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MSXDiskMgr.Tests
+{
+    // The main window as the program starts it, driven through its own private handlers.
+    public class MainFormTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "msxform" + Guid.NewGuid().ToString("N"));
+        private readonly MainForm form = new MainForm();
+
+        public MainFormTests()
+        {
+            Directory.CreateDirectory(dir);
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Close();
+            Directory.Delete(dir, true);
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private void Call(string name, params object[] args)
+        {
+            typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+        }
+
+        private string[] ListedNames()
+        {
+            return Field<ListView>("lvwVDFile").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        [Fact]
+        public void StartsWithItsTabsListColumnsAndIcons()
+        {
+            Assert.Equal(new[] { "FD -> VDisk", "VDisk -> FD", "VDisk Explorer" },
+                Field<TabControl>("tabFunc").TabPages.Cast<TabPage>().Select(t => t.Text));
+            Assert.Equal(4, Field<ListView>("lvwVDFile").Columns.Count);
+            Assert.Equal(4, Field<ImageList>("imgVDList").Images.Count);
+            Assert.Empty(Field<ComboBox>("cboDriveF").Items);
+        }
+
+        [Fact]
+        public void EveryDialogLoadsItsResources()
+        {
+            foreach (Type t in new[] { typeof(FDDFormat), typeof(AppSettingForm), typeof(ConvDiskImage),
+                                       typeof(MSXPLAYerDiskChanger), typeof(AboutForm) })
+            {
+                using (Form f = (Form)Activator.CreateInstance(t))
+                {
+                    Assert.False(string.IsNullOrEmpty(f.Text), t.Name);
+                    Assert.True(f.Controls.Cast<Control>().All(c => c.Width > 0 && c.Height > 0), t.Name);
+                }
+            }
+        }
+
+        [Fact]
+        public void ExplorerMountsPastesAndOpensFolders()
+        {
+            string dsk = Path.Combine(dir, "DISK.DSK");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), dsk);
+            File.WriteAllText(Path.Combine(dir, "HELLO.TXT"), "hello");
+            Directory.CreateDirectory(Path.Combine(dir, "GAMES"));
+            File.WriteAllText(Path.Combine(dir, "GAMES", "RUN.BAS"), "10 RUN");
+
+            Field<TabControl>("tabFunc").SelectedIndex = 2;
+            Call("MountVDisk", dsk);
+            Call("PasteToVDisk", (object)new[] { Path.Combine(dir, "HELLO.TXT"), Path.Combine(dir, "GAMES") });
+            Call("VDFileListShow");
+            Assert.Equal(new[] { "HELLO.TXT", "GAMES" }, ListedNames());
+            Assert.Contains("Disk Free:727,040 Byte", Field<Label>("lblStatus").Text);
+
+            ListView list = Field<ListView>("lvwVDFile");
+            list.Items[1].Selected = true;
+            Call("lvwVDFile_MouseDoubleClick", list, null);
+            Assert.Equal(new[] { "RUN.BAS" }, ListedNames());
+
+            // 取り出し後にマウントし直しても内容が残る
+            Call("BtnEject_Click", this, EventArgs.Empty);
+            Assert.Empty(ListedNames());
+            Call("MountVDisk", dsk);
+            Assert.Equal("GAMES", Field<TreeView>("tvwVDMSX").Nodes[0].Nodes[0].Text);
+        }
+
+        [Fact]
+        public void CreatesFolderOnDos2Image()
+        {
+            string dsk = Path.Combine(dir, "DISK.DSK");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), dsk);
+            Field<TabControl>("tabFunc").SelectedIndex = 2;
+            Call("MountVDisk", dsk);
+            ListView list = Field<ListView>("lvwVDFile");
+            form.ActiveControl = list;
+
+            Call("CreateVDSKNewFolder");
+            Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(0, "MYDIR"));
+            Call("BtnEject_Click", this, EventArgs.Empty);
+            Call("MountVDisk", dsk);
+            Assert.Equal(new[] { "MYDIR" }, ListedNames());
+        }
+    }
+}
