@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using MSXDiskMgr.Properties;
 using Xunit;
+using static MSXDiskMgr.Tests.Private;
 
 namespace MSXDiskMgr.Tests
 {
@@ -61,14 +61,9 @@ namespace MSXDiskMgr.Tests
             return null;
         }
 
-        private static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
         private static void Call(object form, string name)
         {
-            form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            Invoke(form, name, form, EventArgs.Empty);
         }
 
         // Runs open and closes the first modal window (message box or dialog) it shows; returns that window.

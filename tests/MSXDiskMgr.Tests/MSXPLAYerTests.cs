@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
+using static MSXDiskMgr.Tests.Private;
 
 namespace MSXDiskMgr.Tests
 {
@@ -95,19 +96,19 @@ namespace MSXDiskMgr.Tests
                 Directory.CreateDirectory(vdisk);
                 form.Show();
                 File.WriteAllBytes(Path.Combine(stock, "TEST.sav"), new byte[] { 1, 0, 0, 0, 42 });
-                Call(form, "MSXPLAYerDiskChanger_KeyDown", new KeyEventArgs(Keys.F5));
-                ListView list = T<ListView>(form, "lvStockList");
+                Invoke(form, "MSXPLAYerDiskChanger_KeyDown", form, new KeyEventArgs(Keys.F5));
+                ListView list = Field<ListView>(form, "lvStockList");
                 list.Items.Cast<ListViewItem>().Single(i => i.Text == "TEST.sav").Selected = true;
 
-                T<ComboBox>(form, "cboPlayerMode").SelectedIndex = (int)EnumPlayerMode.MSXTR_M3BASIC;
-                Call(form, "cboPlayerMode_SelectionChangeCommitted", EventArgs.Empty);
-                Assert.Equal("-- Not Using --", T<Label>(form, "lblUsingDiskC").Text);
-                T<RadioButton>(form, "rdoDiskC").Checked = true;
-                Call(form, "btnInsertSAV_Click", EventArgs.Empty);
+                Field<ComboBox>(form, "cboPlayerMode").SelectedIndex = (int)EnumPlayerMode.MSXTR_M3BASIC;
+                Invoke(form, "cboPlayerMode_SelectionChangeCommitted", form, EventArgs.Empty);
+                Assert.Equal("-- Not Using --", Field<Label>(form, "lblUsingDiskC").Text);
+                Field<RadioButton>(form, "rdoDiskC").Checked = true;
+                Invoke(form, "btnInsertSAV_Click", form, EventArgs.Empty);
 
                 Assert.Equal(new byte[] { 1, 0, 0, 0, 42 }, File.ReadAllBytes(slot));
                 Assert.Equal(new[] { "-- Not Using --", "-- Not Using --", "-- Using --", "-- Not Using --" },
-                    "ABCD".Select(c => T<Label>(form, "lblUsingDisk" + c).Text));
+                    "ABCD".Select(c => Field<Label>(form, "lblUsingDisk" + c).Text));
             }
             finally
             {
@@ -127,16 +128,6 @@ namespace MSXDiskMgr.Tests
             {
                 AppDomain.CurrentDomain.SetData("done", new MSXPLAYer3().ConvSAV2DSK(args[0], args[1], LanvoraLib.DiskAccessLib.DiskUtils.FormatType.MSX_DOS2));
             }
-        }
-
-        private static TControl T<TControl>(Form form, string name)
-        {
-            return (TControl)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        private static void Call(Form form, string handler, EventArgs e)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, e });
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,12 +29,12 @@ namespace MSXDiskMgr.Tests
 
         private T Field<T>(string name)
         {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return Private.Field<T>(form, name);
         }
 
         private void Call(string name, params object[] args)
         {
-            typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            Private.Invoke(form, name, args);
         }
 
         private string[] ListedNames()
