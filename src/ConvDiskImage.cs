@@ -360,12 +360,12 @@ namespace MSXDiskMgr
         {
           using (System.IO.FileStream fpT = new System.IO.FileStream(DestinationFile, System.IO.FileMode.Create, System.IO.FileAccess.Write))
           {
-            // Sector 0 is never read, and the loop stops before sector 1439, so only sectors 1 to
-            // 1438 can appear in the output.
+            // Sector 0 is never read (the template supplies it), so sectors 1 to 1439 can appear in
+            // the output.
             fpS.Seek(512, System.IO.SeekOrigin.Begin); // 1 SECTOR目から走査
 
-            // 2 SECTORから1439 SECTOR目まで走査
-            for (int i = 1; i < (SECTORS - 1); i++)
+            // 2 SECTORから1440 SECTOR目まで走査
+            for (int i = 1; i < SECTORS; i++)
             {
               int iSize = fpS.Read(buf, 0, SECTOR_SIZE);
               if (iSize == SECTOR_SIZE)

@@ -107,7 +107,8 @@ namespace MSXDiskMgr
 
         public bool CreateNewEmptyFolder(string FolderName)
         {
-            return Commit(() => MakeDir(ToMSXName(FolderName), DateTime.Now, CurCluster) != 0);
+            byte[] raw = ToMSXName(FolderName);
+            return FindEntry(CurCluster, raw) == null && Commit(() => MakeDir(raw, DateTime.Now, CurCluster) != 0);
         }
 
         public bool ReadFileFromVDisk(DirEntry Entry, string Folder, FileMode Mode)
@@ -117,6 +118,10 @@ namespace MSXDiskMgr
                 string path = Path.Combine(Folder, Entry.Name);
                 if ((Entry.Attribute & FLAGS.Directory) != 0)
                 {
+                    if (Mode == FileMode.Create && Directory.Exists(path))
+                    {
+                        Directory.Delete(path, true);
+                    }
                     Directory.CreateDirectory(path);
                     return ReadDir(Entry.FirstClusterNo).Where(d => d.UsingFlag && !d.Name.StartsWith("."))
                         .All(d => ReadFileFromVDisk(d, path, Mode));

@@ -41,7 +41,7 @@ namespace MSXDiskMgr.Tests
         }
 
         [Fact]
-        public void DskToSavAndBackKeepsTheFilesOverAnExistingDestination()
+        public void DskToSavAndBackKeepsAFullDiskOverAnExistingDestination()
         {
             string dsk = P("GAME.DSK"), sav = P("GAME.SAV"), back = P("BACK.DSK");
             File.Copy(Path.Combine(Bin, "DOS2Blank.dsk"), dsk);
@@ -51,6 +51,9 @@ namespace MSXDiskMgr.Tests
             using (var v = new DSKFATOperation(dsk))
             {
                 Assert.True(v.WriteFileToVDisk(P("BIG.BIN")) && v.WriteFileToVDisk(P("SUB")));
+                // the rest of the disk, up to its last sector (1439)
+                File.WriteAllBytes(P("FULL.BIN"), Enumerable.Repeat((byte)0x5a, (int)v.DiskFreeSpace).ToArray());
+                Assert.True(v.WriteFileToVDisk(P("FULL.BIN")) && v.DiskFreeSpace == 0);
             }
             File.WriteAllText(back, "an older file the save dialog agreed to replace");
 
@@ -58,7 +61,7 @@ namespace MSXDiskMgr.Tests
             Assert.True(msxp.ConvDSK2SAV(dsk, sav));
             using (var v = new SAVFATOperation(sav))
             {
-                Assert.Equal(new[] { "BIG.BIN", "SUB" }, v.RootDir.Where(d => d.UsingFlag).Select(d => d.Name));
+                Assert.Equal(new[] { "BIG.BIN", "SUB", "FULL.BIN" }, v.RootDir.Where(d => d.UsingFlag).Select(d => d.Name));
             }
 
             // ConvSAV2DSK names the template by Application.StartupPath (the test host's folder here) plus AppSettings:

@@ -67,7 +67,7 @@ namespace MSXDiskMgr.Tests
         }
 
         [Fact]
-        public void ExplorerMountsPastesAndOpensFolders()
+        public void ExplorerMountsPastesCopiesAndOpensFolders()
         {
             string dsk = Path.Combine(dir, "DISK.DSK");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), dsk);
@@ -92,6 +92,21 @@ namespace MSXDiskMgr.Tests
             Assert.Empty(ListedNames());
             Call("MountVDisk", dsk);
             Assert.Equal("GAMES", Field<TreeView>("tvwVDMSX").Nodes[0].Nodes[0].Text);
+
+            // Copy で取り出したフォルダは、別のイメージの同名フォルダの Copy で置き換わる
+            form.ActiveControl = list;
+            list.Items[1].Selected = true;
+            Call("copyToolStripMenuItem_Click", this, EventArgs.Empty);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), Path.Combine(dir, "OTHER.DSK"));
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "OTHER", "GAMES")).FullName, "F.TXT"), "f");
+            Call("MountVDisk", Path.Combine(dir, "OTHER.DSK"));
+            Call("PasteToVDisk", (object)new[] { Path.Combine(dir, "OTHER", "GAMES") });
+            Call("VDFileListShow");
+            list.Items[0].Selected = true;
+            Call("copyToolStripMenuItem_Click", this, EventArgs.Empty);
+            string copied = ((string[])Clipboard.GetData(DataFormats.FileDrop)).Single();
+            Assert.Equal(new[] { "F.TXT" }, Directory.GetFiles(copied).Select(Path.GetFileName));
+            Directory.Delete(copied, true);
         }
 
         [Fact]
@@ -106,6 +121,13 @@ namespace MSXDiskMgr.Tests
 
             Call("CreateVDSKNewFolder");
             Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(0, "MYDIR"));
+            Call("BtnEject_Click", this, EventArgs.Empty);
+            Call("MountVDisk", dsk);
+            Assert.Equal(new[] { "MYDIR" }, ListedNames());
+
+            // 大文字小文字だけが違う名前は、イメージに二つ目として書かれない
+            Call("CreateVDSKNewFolder");
+            Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(1, "mydir"));
             Call("BtnEject_Click", this, EventArgs.Empty);
             Call("MountVDisk", dsk);
             Assert.Equal(new[] { "MYDIR" }, ListedNames());
