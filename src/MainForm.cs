@@ -985,6 +985,7 @@ namespace MSXDiskMgr
                 }
                 File.Copy(strFile, strPath);
                 MountVDisk(strPath);
+                setMenuCreateNewFolder();
                 tabFunc.SelectedIndex = 2;
                 tabFunc.Refresh();
             }
@@ -1110,6 +1111,8 @@ namespace MSXDiskMgr
                 {
                     fop.CreateNewEmptyFolder(e.Label);
                     FolderCreated = false;
+                    e.CancelEdit = true;
+                    VDFileListShow();
                 }
             }
         }

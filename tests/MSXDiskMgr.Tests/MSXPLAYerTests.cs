@@ -64,11 +64,7 @@ namespace MSXDiskMgr.Tests
                 Assert.Equal(new[] { "BIG.BIN", "SUB", "FULL.BIN" }, v.RootDir.Where(d => d.UsingFlag).Select(d => d.Name));
             }
 
-            // ConvSAV2DSK names the template by Application.StartupPath (the test host's folder here) plus AppSettings:
-            // run it in a domain whose config names the template beside the tests, relative to that folder.
-            string rel = new Uri(Application.StartupPath + "/").MakeRelativeUri(new Uri(Path.Combine(Bin, "DOS2Blank.dsk"))).ToString();
-            File.WriteAllText(P("conv.config"), "<configuration><appSettings><add key='DOS2dskFileName' value='" + Uri.UnescapeDataString(rel) + "'/></appSettings></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("conv", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = P("conv.config") });
+            AppDomain domain = DomainWithTemplate("DOS2dskFileName", "DOS2Blank.dsk", P("conv.config"));
             domain.SetData("args", new[] { sav, back });
             domain.DoCallBack(SavToDsk);
             Assert.True((bool)domain.GetData("done"));

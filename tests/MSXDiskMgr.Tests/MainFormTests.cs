@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -125,12 +126,67 @@ namespace MSXDiskMgr.Tests
             Call("MountVDisk", dsk);
             Assert.Equal(new[] { "MYDIR" }, ListedNames());
 
-            // 大文字小文字だけが違う名前は、イメージに二つ目として書かれない
+            // 大文字小文字だけが違う名前は、イメージに二つ目として書かれず、一覧にも残らない
             Call("CreateVDSKNewFolder");
             Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(1, "mydir"));
+            Assert.Equal(new[] { "MYDIR" }, ListedNames());
             Call("BtnEject_Click", this, EventArgs.Empty);
             Call("MountVDisk", dsk);
             Assert.Equal(new[] { "MYDIR" }, ListedNames());
+
+            // 作ったばかりのフォルダは、マウントし直さずに開ける
+            Call("CreateVDSKNewFolder");
+            Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(1, "NEWDIR"));
+            list.Items[1].Selected = true;
+            Call("lvwVDFile_MouseDoubleClick", list, null);
+            Assert.Empty(ListedNames());
+        }
+
+        [Fact]
+        public void NewDos1ImageAfterADos2MountOffersNoNewFolder()
+        {
+            string dsk = Path.Combine(dir, "DISK.DSK"), dos1 = Path.Combine(dir, "DOS1.DSK");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), dsk);
+            AppDomain domain = Private.DomainWithTemplate("DOS1dskFileName", "DOS1Blank.dsk", Path.Combine(dir, "new.config"));
+            domain.SetData("args", new[] { dsk, dos1 });
+            domain.DoCallBack(NewDos1AfterDos2);
+            Assert.Equal(new[] { dos1, "True", "False" }, (string[])domain.GetData("seen"));
+            AppDomain.Unload(domain);
+        }
+
+        // Mount a DOS2 image, then File > New VDisk > MSX-DOS1: a timer types each file dialog's name and presses its button,
+        // and closes any other modal window so that a fault ends the test instead of blocking it.
+        private static void NewDos1AfterDos2()
+        {
+            var names = new Queue<string>((string[])AppDomain.CurrentDomain.GetData("args"));
+            using (var main = new MainForm())
+            using (var t = new Timer { Interval = 1000, Enabled = true })
+            {
+                t.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal);
+                    ComboBox name = f == null ? null : Controls(f).OfType<ComboBox>().LastOrDefault(c => c.GetType() == typeof(ComboBox));
+                    if (name == null || names.Count == 0)
+                    {
+                        f?.Close();
+                        return;
+                    }
+                    name.Text = names.Dequeue();
+                    ((Button)f.AcceptButton).PerformClick();
+                };
+                main.Show();
+                Private.Field<TabControl>(main, "tabFunc").SelectedIndex = 2;
+                Private.Invoke(main, "btnVDSKMount_Click", main, EventArgs.Empty);
+                ToolStripMenuItem item = Private.Field<ToolStripMenuItem>(main, "CtxCreateNewFolderToolMenuItem");
+                bool dos2 = item.Enabled;
+                Private.Invoke(main, "NewVDiskCreate", 1);
+                AppDomain.CurrentDomain.SetData("seen", new[] { Private.Field<Label>(main, "lblVDiskMnt").Text, dos2.ToString(), item.Enabled.ToString() });
+            }
+        }
+
+        private static IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
         }
     }
 }
