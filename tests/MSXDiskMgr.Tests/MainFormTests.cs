@@ -165,7 +165,7 @@ namespace MSXDiskMgr.Tests
                 t.Tick += (s, e) =>
                 {
                     Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal);
-                    ComboBox name = f == null ? null : Controls(f).OfType<ComboBox>().LastOrDefault(c => c.GetType() == typeof(ComboBox));
+                    ComboBox name = f == null ? null : f.Controls.OfType<ComboBox>().LastOrDefault(c => c.GetType() == typeof(ComboBox));
                     if (name == null || names.Count == 0)
                     {
                         f?.Close();
@@ -182,11 +182,6 @@ namespace MSXDiskMgr.Tests
                 Private.Invoke(main, "NewVDiskCreate", 1);
                 AppDomain.CurrentDomain.SetData("seen", new[] { Private.Field<Label>(main, "lblVDiskMnt").Text, dos2.ToString(), item.Enabled.ToString() });
             }
-        }
-
-        private static IEnumerable<Control> Controls(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
         }
     }
 }
