@@ -100,7 +100,7 @@ namespace MSXDiskMgr
 
             // The key is opened read-only, and a null result means it is absent, which counts as
             // indexing off.
-            RegistryKey winKeyRead = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY);
+            using RegistryKey winKeyRead = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY);
             if (winKeyRead == null)
             {
                 chkIndexRemovable.Checked = false;
@@ -232,7 +232,7 @@ namespace MSXDiskMgr
                 {
                     // Unchecking deletes the value rather than writing 0, and the false argument
                     // suppresses the exception when the value is already absent.
-                    RegistryKey winKeyDel = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY, true);
+                    using RegistryKey winKeyDel = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY, true);
                     if (winKeyDel != null)
                     {
                         winKeyDel.DeleteValue(StaticConstants.REG_WIN_RMVDRV_IDX, false);
@@ -284,7 +284,7 @@ namespace MSXDiskMgr
         /// </summary>
         private int AdjustUnitSize(int size)
         {
-            Graphics g = this.CreateGraphics();
+            using Graphics g = this.CreateGraphics();
             return (int)(size * g.DpiX / 96);
         }
 

@@ -176,6 +176,7 @@ namespace MSXDiskMgr
 				else
 				{
 					Console.WriteLine("Invalid option {0}", Mode);
+					status = END_ERROR_OCCURED;
 				}
 			}
 
@@ -288,7 +289,7 @@ namespace MSXDiskMgr
 		/// <summary>
 		/// Prints the reason and returns false when the source or image is missing, the extension
 		/// is neither .DSK nor .SAV, the user declines to overwrite, the source is larger than
-		/// vfat.DiskSpace, or the write fails.
+		/// vfat.DiskFreeSpace, or the write fails.
 		/// </summary>
 		private static bool PathToVDisk(string SrcPathFile, string DstVDSKPathFile, bool Overwrite = false)
 		{
@@ -325,14 +326,12 @@ namespace MSXDiskMgr
 
 			// Windows file , Folder容量計算
 			long FileSize = 0;
-			// Folders use their total size, and files use their own size when they carry the
-			// Normal or Archive attribute; any other file keeps size 0 and passes the space check.
+			// Folders use their total size, and files their own size.
 			if (File.GetAttributes(SrcPathFile).HasFlag(FileAttributes.Directory))
 			{
 				FileSize = WinFileSystemUtils.GetFolderSize(SrcPathFile);
 			}
-			else if (File.GetAttributes(SrcPathFile).HasFlag(FileAttributes.Normal) ||
-				File.GetAttributes(SrcPathFile).HasFlag(FileAttributes.Archive))
+			else
 			{
 				FileSize = WinFileSystemUtils.GetFileSize(SrcPathFile);
 			}
@@ -349,7 +348,7 @@ namespace MSXDiskMgr
 			}
 
 			// Virtual Disk 容量チェック
-			if (FileSize > (long)vfat.DiskSpace)
+			if (FileSize > (long)vfat.DiskFreeSpace)
 			{
 				Console.WriteLine("Out of Virtual FD({0}) space to save {1}", DstVDSKPathFile, SrcPathFile);
 				vfat.Dispose();
@@ -360,8 +359,10 @@ namespace MSXDiskMgr
 			if (!vfat.WriteFileToVDisk(SrcPathFile))
 			{
 				Console.WriteLine("Failed to save {0} to virtual fd {1} .", SrcPathFile, DstVDSKPathFile);
+				vfat.Dispose();
 				return false;
 			}
+			vfat.Dispose();
 
 			Console.WriteLine("{0} saved to {1}.", SrcPathFile, DstVDSKPathFile);
 			return true;
@@ -405,7 +406,7 @@ namespace MSXDiskMgr
 
 		/// <summary>
 		/// Writes the prompt without a newline and reads one line; only 'y' or 'Y' gives Yes, and
-		/// anything else, including an empty line, gives No.
+		/// anything else, including an empty line or the end of input, gives No.
 		/// </summary>
 		private static DialogResult ConsoleConfirmMsg(string Message)
 		{
@@ -413,7 +414,7 @@ namespace MSXDiskMgr
 
 			Console.Write(Message);
 			var res = Console.ReadLine();
-			if(res.ToUpper().Equals("Y"))
+			if(res != null && res.ToUpper().Equals("Y"))
 			{
 				ret = DialogResult.Yes;
 			}

@@ -252,7 +252,7 @@ namespace MSXDiskMgr
         // OpenSubKey returns null for a missing key, and GetValue returns null for a missing
         // value, so either case makes the chained call throw NullReferenceException, which becomes
         // false.
-        Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(INSTALL_KEY);
+        using Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(INSTALL_KEY);
         string value = regKey.GetValue("InstallDir").ToString();
         return true;
       }

@@ -201,7 +201,7 @@ namespace MSXDiskMgr
             this.cboDrive.Enabled = Value;
             this.cboMSXDOSVer.Enabled = Value;
             this.grpFormatOpt.Enabled = Value;
-            this.txtVolumeLbl.Enabled = Value;
+            this.txtVolumeLbl.Enabled = Value && !this.cboMSXDOSVer.SelectedValue.Equals(LanvoraLib.DiskAccessLib.DiskUtils.FormatType.MSX_DOS1);
             this.BtnStart.Enabled = Value;
             this.BtnClose.Enabled = Value;
             return;

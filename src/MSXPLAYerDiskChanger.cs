@@ -16,8 +16,8 @@ namespace MSXDiskMgr
 
         const int VDSK_CNT = 4;
 
-        const string VDISK_MSX2P = @"MMAG3BASIC_(?<DGRP>[A-D]?)\.SAV";
-        const string VDISK_MSXTR = @"MMAG3BASIC\(TR\)_(?<DGRP>[A-D]?)\.SAV";
+        const string VDISK_MSX2P = @"MMAG3BASIC_(?<DGRP>[A-D])\.SAV";
+        const string VDISK_MSXTR = @"MMAG3BASIC\(TR\)_(?<DGRP>[A-D])\.SAV";
         const string VDISK_MSX2P_DV = @"アスキー開発ツールズ.SAV";
         const string VDISK_MSXTR_DV = @"アスキー開発ツールズ(TR).SAV";
 
@@ -110,11 +110,12 @@ namespace MSXDiskMgr
         private void cboPlayerMode_SelectionChangeCommitted(object sender, EventArgs e)
         {
             SetVDiskStatus();
+            InsertButtonEnableControl();
         }
 
         private void BtnVDSKSetToLst_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofd = new OpenFileDialog();
+            using OpenFileDialog ofd = new OpenFileDialog();
 
             ofd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             ofd.Filter = "MSX PLAYer image file (*.sav) | *.sav";

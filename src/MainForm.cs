@@ -209,7 +209,7 @@ namespace MSXDiskMgr
             SetCboMediaType();
             InitlvwVDFile();
 
-            RegistryKey regWin = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY);
+            using RegistryKey regWin = Registry.LocalMachine.OpenSubKey(StaticConstants.REG_WIN_SEARCH_KEY);
             if (regWin == null)
             {
                 lblWarning.Visible = true;
@@ -332,6 +332,7 @@ namespace MSXDiskMgr
             {
                 MessageBox.Show(Resources.MSGB_ERROR + e.Message + Environment.NewLine + e.StackTrace, "ERROR",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ClearMountVDisk();
             }
         }
 
@@ -478,6 +479,8 @@ namespace MSXDiskMgr
             lblStatus.Text = "";
             fop?.Dispose();
             fop = null;
+            VFDExplore_FileOpened = false;
+            lvwVDFile.ContextMenuStrip = null;
 
             tvwVDMSX.Nodes.Clear();
             lvwVDFile.Items.Clear();
@@ -771,6 +774,7 @@ namespace MSXDiskMgr
 
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (fop == null) return;
             PasteFromClipBoard();
             VDFileListShow();
         }
@@ -979,6 +983,7 @@ namespace MSXDiskMgr
 
             try
             {
+                ClearMountVDisk();
                 if(File.Exists(strPath))
                 {
                     File.Delete(strPath);
@@ -1072,24 +1077,30 @@ namespace MSXDiskMgr
 
         private void lvwVDFile_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            if (e.Label != null)
+            // 新しいフォルダの名前を変えずに確定したとき (Esc も) は、既定の名前で作る
+            string label = e.Label ?? (FolderCreated ? ((ListView)sender).Items[e.Item].Text : null);
+            if (label != null)
             {
                 ListView list = (ListView)sender;
 
                 foreach (ListViewItem li in list.Items)
                 {
                     // ラベル名称の比較 あえて foreach ループを利用
-                    if ((li.Index != e.Item) && (li.Text == e.Label))
+                    if ((li.Index != e.Item) && (li.Text == label))
                     {
                         // フォルダ名重複
                         MessageBox.Show(Resources.MSGB_ITEXS, "WARNING", 
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         e.CancelEdit = true;
-
+                        if (FolderCreated)
+                        {
+                            FolderCreated = false;
+                            VDFileListShow();
+                        }
                         return;
                     }
                 }
-                if(IsValidName(e.Label) == false)
+                if(IsValidName(label) == false)
                 {
                     MessageBox.Show(Resources.MSGB_FINVL, "WARNING", 
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1098,7 +1109,7 @@ namespace MSXDiskMgr
                     list.Items[e.Item].BeginEdit();
                     return;
                 }
-                else if (Encoding.GetEncoding("Shift_JIS").GetByteCount(e.Label) > 8)
+                else if (Encoding.GetEncoding("Shift_JIS").GetByteCount(label) > 8)
                 {
                     MessageBox.Show(Resources.MSGB_FNTLG, "WARNING",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1109,7 +1120,7 @@ namespace MSXDiskMgr
                 }
                 if (FolderCreated)
                 {
-                    fop.CreateNewEmptyFolder(e.Label);
+                    fop.CreateNewEmptyFolder(label);
                     FolderCreated = false;
                     e.CancelEdit = true;
                     VDFileListShow();

@@ -116,7 +116,9 @@ namespace MSXDiskMgr.Tests
         {
             Template("DOS1", "DISK.DSK");
             File.WriteAllText(P("A.BAS"), "A");
-            File.WriteAllBytes(P("BIG.BIN"), new byte[800 * 1024]);
+            Assert.Equal(0, Run("", "/EX", "A.BAS", "DISK.DSK").Status);
+            // too large for the disk even without the A.BAS already there, yet smaller than the disk: /O must keep that A.BAS
+            File.WriteAllBytes(P("A.BAS"), new byte[735000]);
             File.WriteAllBytes(P("DISK.IMG"), new byte[737280]);
             byte[] before = File.ReadAllBytes(P("DISK.DSK"));
 
@@ -124,7 +126,7 @@ namespace MSXDiskMgr.Tests
                 new[] { "NONE.BAS", "DISK.DSK", "NONE.BAS not found." },
                 new[] { "A.BAS", "NONE.DSK", "NONE.DSK not found." },
                 new[] { "A.BAS", "DISK.IMG", "DISK.IMG is Invalid Virtual Disk format ." },
-                new[] { "BIG.BIN", "DISK.DSK", "Out of Virtual FD(DISK.DSK) space to save BIG.BIN" } })
+                new[] { "A.BAS", "DISK.DSK", "Out of Virtual FD(DISK.DSK) space to save A.BAS" } })
             {
                 var r = Run("", "/EX", c[0], c[1], "/O");
                 Assert.Equal(2, r.Status);

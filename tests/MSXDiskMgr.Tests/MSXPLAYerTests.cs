@@ -22,13 +22,6 @@ namespace MSXDiskMgr.Tests
             Directory.CreateDirectory(dir);
         }
 
-        private static Timer Closer()
-        {
-            var t = new Timer { Interval = 3000, Enabled = true };
-            t.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList().ForEach(f => f.Close());
-            return t;
-        }
-
         public void Dispose()
         {
             closer.Dispose();
@@ -99,10 +92,12 @@ namespace MSXDiskMgr.Tests
                 ListView list = Field<ListView>(form, "lvStockList");
                 list.Items.Cast<ListViewItem>().Single(i => i.Text == "TEST.sav").Selected = true;
 
+                // the slot first, then the mode: the mode enables Insert
+                Field<RadioButton>(form, "rdoDiskC").Checked = true;
                 Field<ComboBox>(form, "cboPlayerMode").SelectedIndex = (int)EnumPlayerMode.MSXTR_M3BASIC;
                 Invoke(form, "cboPlayerMode_SelectionChangeCommitted", form, EventArgs.Empty);
                 Assert.Equal("-- Not Using --", Field<Label>(form, "lblUsingDiskC").Text);
-                Field<RadioButton>(form, "rdoDiskC").Checked = true;
+                Assert.True(Field<Button>(form, "btnInsertSAV").Enabled);
                 Invoke(form, "btnInsertSAV_Click", form, EventArgs.Empty);
 
                 Assert.Equal(new byte[] { 1, 0, 0, 0, 42 }, File.ReadAllBytes(slot));

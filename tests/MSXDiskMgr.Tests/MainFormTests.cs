@@ -111,6 +111,25 @@ namespace MSXDiskMgr.Tests
         }
 
         [Fact]
+        public void ExplorerWithNoDiskTakesPasteAndTabChanges()
+        {
+            string dsk = Path.Combine(dir, "DISK.DSK");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DOS2Blank.dsk"), dsk);
+            Field<TabControl>("tabFunc").SelectedIndex = 2;
+            Call("pasteToolStripMenuItem_Click", this, EventArgs.Empty);
+
+            // マウントし直しを取り消すと、ディスクのない状態に戻る
+            Call("MountVDisk", dsk);
+            using (Private.Closer())
+            {
+                Call("btnVDSKMount_Click", this, EventArgs.Empty);
+            }
+            Call("mnuEdit_DropDownOpened", this, EventArgs.Empty);
+            Assert.False(Field<ToolStripMenuItem>("mnuEditCreateNewFolder").Enabled);
+            Assert.Null(Field<ListView>("lvwVDFile").ContextMenuStrip);
+        }
+
+        [Fact]
         public void CreatesFolderOnDos2Image()
         {
             string dsk = Path.Combine(dir, "DISK.DSK");
@@ -134,9 +153,10 @@ namespace MSXDiskMgr.Tests
             Call("MountVDisk", dsk);
             Assert.Equal(new[] { "MYDIR" }, ListedNames());
 
-            // 作ったばかりのフォルダは、マウントし直さずに開ける
+            // 名前を変えずに確定 (Esc も) すると既定の名前で作られ、マウントし直さずに開ける
             Call("CreateVDSKNewFolder");
-            Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(1, "NEWDIR"));
+            Call("lvwVDFile_AfterLabelEdit", list, new LabelEditEventArgs(1, null));
+            Assert.Equal(new[] { "MYDIR", "NEWDIR" }, ListedNames());
             list.Items[1].Selected = true;
             Call("lvwVDFile_MouseDoubleClick", list, null);
             Assert.Empty(ListedNames());

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -18,6 +19,15 @@ namespace MSXDiskMgr.Tests
         public static void Invoke(object owner, string name, params object[] args)
         {
             owner.GetType().GetMethod(name, Flags).Invoke(owner, args);
+        }
+
+        // Closes every modal window (a message box, a file dialog) a moment after it opens, so that it answers No or Cancel
+        // and a fault ends the test instead of blocking it.
+        public static Timer Closer()
+        {
+            var t = new Timer { Interval = 1000, Enabled = true };
+            t.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList().ForEach(f => f.Close());
+            return t;
         }
 
         // The program names a blank image by Application.StartupPath (the test host's folder here) plus AppSettings[key]:
