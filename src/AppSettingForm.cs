@@ -124,18 +124,18 @@ namespace MSXDiskMgr
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            string BootableDiskImage = txtDOS1DiskImage.Text;
-            string NonBootableDiskImage = txtDOS2DiskImage.Text;
+            string DOS1DiskImage = txtDOS1DiskImage.Text;
+            string DOS2DiskImage = txtDOS2DiskImage.Text;
 
-            if (!BootableDiskImage.Equals(string.Empty))
+            if (!DOS1DiskImage.Equals(string.Empty))
             {
-                if (!File.Exists(BootableDiskImage))
+                if (!File.Exists(DOS1DiskImage))
                 {
                     MessageBox.Show(Resources.MSGB_FNNST, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtDOS1DiskImage.Focus();
                     return;
                 }
-                FileInfo info = new FileInfo(BootableDiskImage);
+                FileInfo info = new FileInfo(DOS1DiskImage);
                 if (!info.Length.Equals((long)StaticConstants.FDD_2DD_SIZE))
                 {
                     MessageBox.Show(Resources.MSGB_NO2DD, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -144,16 +144,16 @@ namespace MSXDiskMgr
                     return;
                 }
             }
-            if (!NonBootableDiskImage.Equals(string.Empty))
+            if (!DOS2DiskImage.Equals(string.Empty))
             {
-                if (!File.Exists(NonBootableDiskImage))
+                if (!File.Exists(DOS2DiskImage))
                 {
                     MessageBox.Show(Resources.MSGB_FNNST, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtDOS2DiskImage.Focus();
                     txtDOS2DiskImage.SelectAll();
                     return;
                 }
-                FileInfo info = new FileInfo(NonBootableDiskImage);
+                FileInfo info = new FileInfo(DOS2DiskImage);
                 if (!info.Length.Equals((long)StaticConstants.FDD_2DD_SIZE))
                 {
                     MessageBox.Show(Resources.MSGB_NO2DD, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -165,8 +165,8 @@ namespace MSXDiskMgr
             //-------------------------
             //  DiskImage File
             //-------------------------
-            Settings.Default.DOS1ImageFile = BootableDiskImage;
-            Settings.Default.DOS2ImageFile = NonBootableDiskImage;
+            Settings.Default.DOS1ImageFile = DOS1DiskImage;
+            Settings.Default.DOS2ImageFile = DOS2DiskImage;
 
             // Settings are saved before the administrator-only part, so image paths are kept even
             // when PATH and the registry are left alone.

@@ -70,8 +70,8 @@ namespace MSXDiskMgr
 			pNameString = pNameString.ToUpper();
 			if (pNameString.Equals(CON_APP1) || pNameString.Equals(CON_APP2))
 			{
-				bool hssAttached = AttachConsole(ATTACH_PARENT_PROCESS);
-				if (!hssAttached)
+				bool isAttached = AttachConsole(ATTACH_PARENT_PROCESS);
+				if (!isAttached)
 				{
 					// When attaching fails, a new console window is allocated; if that fails a
 					// message box is shown and the process ends with END_ERROR_OCCURED.
@@ -381,14 +381,13 @@ namespace MSXDiskMgr
 		}
 
 		/// <summary>
-		/// Queries WMI Win32_Process for the row of this process and returns its ParentProcessId;
-		/// prntId holds the current process id. It throws ApplicationException when no row comes
-		/// back.
+		/// Queries WMI Win32_Process for the row of this process and returns its ParentProcessId.
+		/// It throws ApplicationException when no row comes back.
 		/// </summary>
 		private static UInt32 GetParentProcessId()
 		{
-			int prntId = Process.GetCurrentProcess().Id;
-			string qry = string.Format(@"SELECT ParentProcessId FROM Win32_Process WHERE ProcessId = {0}", prntId);
+			int processId = Process.GetCurrentProcess().Id;
+			string qry = string.Format(@"SELECT ParentProcessId FROM Win32_Process WHERE ProcessId = {0}", processId);
 
 			using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(@"root\CIMV2", qry))
 			{

@@ -71,8 +71,8 @@ namespace MSXDiskMgr
             VDskLastModifyTime.Width = 180;
             VDskLastModifyTime.TextAlign = HorizontalAlignment.Left;
 
-            ColumnHeader[] clmuns = new ColumnHeader[] { VDskFileName, VDskLastModifyTime };
-            lvStockList.Columns.AddRange(clmuns);
+            ColumnHeader[] columns = new ColumnHeader[] { VDskFileName, VDskLastModifyTime };
+            lvStockList.Columns.AddRange(columns);
 
             InuseLabel = new Label[4];
             InuseLabel[0] = lblUsingDiskA;
