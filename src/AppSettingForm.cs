@@ -136,7 +136,7 @@ namespace MSXDiskMgr
                     return;
                 }
                 FileInfo info = new FileInfo(DOS1DiskImage);
-                if (!info.Length.Equals((long)StaticConstants.FDD_2DD_SIZE))
+                if (!info.Length.Equals(StaticConstants.FDD_2DD_SIZE))
                 {
                     MessageBox.Show(Resources.MSGB_NO2DD, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtDOS1DiskImage.Focus();
@@ -154,7 +154,7 @@ namespace MSXDiskMgr
                     return;
                 }
                 FileInfo info = new FileInfo(DOS2DiskImage);
-                if (!info.Length.Equals((long)StaticConstants.FDD_2DD_SIZE))
+                if (!info.Length.Equals(StaticConstants.FDD_2DD_SIZE))
                 {
                     MessageBox.Show(Resources.MSGB_NO2DD, "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtDOS2DiskImage.Focus();
@@ -251,8 +251,7 @@ namespace MSXDiskMgr
         {
             var identity = WindowsIdentity.GetCurrent();
             var principal = new WindowsPrincipal(identity);
-            var isAdmin = principal.IsInRole(WindowsBuiltInRole.Administrator);
-            return isAdmin;
+            return principal.IsInRole(WindowsBuiltInRole.Administrator);
         }
 
         /// <summary>

@@ -348,7 +348,7 @@ namespace MSXDiskMgr
 			}
 
 			// Virtual Disk 容量チェック
-			if (FileSize > (long)vfat.DiskFreeSpace)
+			if (FileSize > vfat.DiskFreeSpace)
 			{
 				Console.WriteLine("Out of Virtual FD({0}) space to save {1}", DstVDSKPathFile, SrcPathFile);
 				vfat.Dispose();

@@ -351,8 +351,6 @@ namespace MSXDiskMgr
     {
       byte[] madrb = new byte[HEADER_SIZE];
       byte[] buf = new byte[SECTOR_SIZE];
-      byte[] Data_byte = new byte[2];
-      byte[] Last_byte = new byte[2];
 
       try
       {

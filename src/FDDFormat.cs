@@ -218,7 +218,6 @@ namespace MSXDiskMgr
 
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("[\x00-\x1F]|/|\x7F");
             System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Shift_JIS");
-            byte[] buff = enc.GetBytes(name);
 
             if (regex.IsMatch(name))
             {

@@ -222,14 +222,12 @@ namespace MSXDiskMgr
         {
             MSXPLAYer3 pm = new MSXPLAYer3();
             string fldr;
-            int nmd;
 
             for (int i = 0 ; i < VDSK_CNT; i++) {
                 InuseLabel[i].Text = CS_NUSING;
             }
             fldr = pm.VirtualDiskFolder;
-            nmd = cboPlayerMode.SelectedIndex;
-            switch(nmd)
+            switch(cboPlayerMode.SelectedIndex)
             {
                 case (int)EnumPlayerMode.MSX2P_M3BASIC:
                 case (int)EnumPlayerMode.MSXTR_M3BASIC:
@@ -261,8 +259,7 @@ namespace MSXDiskMgr
 
         private void MSXPLAYerDiskChanger_KeyDown(object sender, KeyEventArgs e)
         {
-            Keys KeyDown = e.KeyCode;
-            switch(KeyDown) {
+            switch(e.KeyCode) {
                 case Keys.F5:
                     GetStoreVDiskFiles();
                     break;

@@ -500,7 +500,6 @@ namespace MSXDiskMgr
 
         private void lvwVDFile_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            string strBase = Path.GetTempPath();
             string[] strWriteFiles;
             bool isError = false;
 
@@ -602,8 +601,6 @@ namespace MSXDiskMgr
         {
             if (e.Data.GetDataPresent(typeof(ListViewItem)))
             {
-                Point point = lvwVDFile.PointToClient(new Point(e.X, e.Y));
-
                 if ((e.KeyState & 4) > 0)   // SHIFT
                 {
                     e.Effect = DragDropEffects.Move;
@@ -691,8 +688,7 @@ namespace MSXDiskMgr
             }
             else
             {
-                uint FirstCluster = 0;
-                fop.GetSelectedDirectory(FirstCluster);
+                fop.GetSelectedDirectory(0);
 
                 SetVDiskFolderTree();
             }
