@@ -208,7 +208,7 @@ namespace MSXDiskMgr
 				Console.WriteLine("Drive {0} is not ready to use", Drive);
 				return false;
 			}
-			if (drives.DriveFormat != "FAT12" || drives.TotalSize != 737280)
+			if (drives.DriveFormat != "FAT12" || drives.TotalSize != StaticConstants.FDD_2DD_SIZE)
 			{
 				Console.WriteLine("Drive {0} is not FD .", Drive);
 				return false;

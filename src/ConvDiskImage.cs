@@ -360,7 +360,7 @@ namespace MSXDiskMgr
           {
             // Sector 0 is never read (the template supplies it), so sectors 1 to 1439 can appear in
             // the output.
-            fpS.Seek(512, System.IO.SeekOrigin.Begin); // 1 SECTOR目から走査
+            fpS.Seek(SECTOR_SIZE, System.IO.SeekOrigin.Begin); // 1 SECTOR目から走査
 
             // 2 SECTORから1440 SECTOR目まで走査
             for (int i = 1; i < SECTORS; i++)

@@ -74,13 +74,13 @@ namespace MSXDiskMgr
             ColumnHeader[] columns = new ColumnHeader[] { VDskFileName, VDskLastModifyTime };
             lvStockList.Columns.AddRange(columns);
 
-            InuseLabel = new Label[4];
+            InuseLabel = new Label[VDSK_CNT];
             InuseLabel[0] = lblUsingDiskA;
             InuseLabel[1] = lblUsingDiskB;
             InuseLabel[2] = lblUsingDiskC;
             InuseLabel[3] = lblUsingDiskD;
 
-            SelRadio = new RadioButton[4];
+            SelRadio = new RadioButton[VDSK_CNT];
             SelRadio[0] = rdoDiskA;
             SelRadio[1] = rdoDiskB;
             SelRadio[2] = rdoDiskC;

@@ -42,7 +42,7 @@ namespace MSXDiskMgr
 
             try {
                 UInt32 SecCnt = 0;
-                byte[] buf = new byte[4];
+                byte[] buf = new byte[SECTBL_LEN];
                 int TagNo = 0;
                 byte[] rbuf = new byte[SECTORSIZE];
                 int Length = 0;
