@@ -373,13 +373,10 @@ namespace MSXDiskMgr
                 if (!IsSectorEmpty(buf, 0))
                 {
                   // 全部空でなければ
-                  for (int n = 0; n < HEADER_SIZE; n++)
-                  {
-                    madrb[0] = (byte)(i & 0x000000ff);
-                    madrb[1] = (byte)((i & 0x0000ff00) >> 8);
-                    madrb[2] = (byte)((i & 0x00ff0000) >> 16);
-                    madrb[3] = (byte)((i & 0xff000000) >> 24);
-                  }
+                  madrb[0] = (byte)(i & 0x000000ff);
+                  madrb[1] = (byte)((i & 0x0000ff00) >> 8);
+                  madrb[2] = (byte)((i & 0x00ff0000) >> 16);
+                  madrb[3] = (byte)((i & 0xff000000) >> 24);
                   fpT.Write(madrb, 0, HEADER_SIZE); // ヘッダを書き出し
                   fpT.Write(buf, 0, SECTOR_SIZE); // 一セクタを書き出し
                 }

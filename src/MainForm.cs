@@ -187,8 +187,7 @@ namespace MSXDiskMgr
                 CheckPathExists = true,
                 ValidateNames = true,
                 Filter = "fMSX/blueMSX image file (*.dsk) | *.dsk|" +
-                            "MSX PLAYer im" +
-                            "age file(*.sav) | *.sav"
+                            "MSX PLAYer image file(*.sav) | *.sav"
             };
 
             if (dlg.ShowDialog() == DialogResult.OK)
